@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class EnvironmentScript : MonoBehaviour
+{
+	public GameObject[] clouds;
+
+	private void Start()
+	{
+		int num = 0;
+		while (num < 6)
+		{
+			CreateClouds();
+			num++;
+		}
+	}
+
+	public void CreateClouds()
+	{
+		// The integer Range excludes the upper bound, so this picks 0 to 5. The clouds array needs
+		// at least six entries.
+		int num = Random.Range(0, 6);
+		Vector3 position = new Vector3(15f, Random.Range(2f, 4f), 0f);
+		Object.Instantiate(clouds[num], position, Quaternion.identity);
+	}
+}
