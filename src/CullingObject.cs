@@ -28,6 +28,7 @@ public class CullingObject : MonoBehaviour {
             // Every renderer begins hidden; only the overlap checks turn them back on.
             allSceneObject[i].enabled = false;
         }
+        StartCoroutine(FindNearestObject());
     }
 
     public void activeObject() {

@@ -54,7 +54,8 @@ public class NavmeshController : MonoBehaviour {
         if (other.gameObject.tag == "fightingOrgan" && GlobalConstant.isAttack )
         {
             print("KickHit");
-            // player is never assigned in this class, so it must be set before this trigger fires.
+            // Chases the one whose fighting organ hit it.
+            player = other.transform.root;
             agent.SetDestination(player.transform.position);
             isAttack = true;
             AttackAnimControl(isAttack);

@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts as a fresh install: new saved data, the game's shared values cleared, the
+/// example's scenes registered, and the printed lines captured.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    readonly StringWriter output = new StringWriter();
+    readonly string prefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+
+    protected GameTest()
+    {
+        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefsFile);
+        foreach (FieldInfo f in typeof(GlobalConstant).GetFields(BindingFlags.Public | BindingFlags.Static))
+            f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+        Time.timeScale = 1;
+        AudioListener.volume = 1;
+        Advertisement.ready = true;
+        Advertisement.result = ShowResult.Finished;
+        AppLovin.ready = Vungle.ready = Billing.answerPaid = false;
+        GameControl.FlyinControlOn = false;
+        Host.SetAxis("Vertical", 0);
+        Host.Out = output;
+        Scenes.Register();
+    }
+
+    public void Dispose() => File.Delete(prefsFile);
+
+    protected string Output => output.ToString();
+
+    protected static void Run(params string[] lines)
+    {
+        foreach (string line in lines) Commands.Run(line);
+    }
+
+    protected static void Load(string scene)
+    {
+        Host.LoadScene(scene);
+        Host.Frame();
+    }
+
+    /// <summary>GamePlay in challenge mode at the given mission.</summary>
+    protected static void Mission(int level)
+    {
+        GlobalConstant.isChallangesMode = true;
+        GlobalConstant.currentLevel = level;
+        Load("GamePlay");
+    }
+
+    protected static GameObject Find(string name) => Host.FindAny(name);
+    protected static T Get<T>(string name) => Find(name).GetComponent<T>();
+    protected static bool Active(string name) => Find(name).activeInHierarchy;
+    protected static Data Data => Data.Instance;
+}
