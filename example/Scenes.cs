@@ -217,6 +217,7 @@ public static class Scenes
         Image bar = Bar("IntroLoadingBar", panel.transform);
         SkipButtonControl skip = Add<SkipButtonControl>("SkipButtonControl");
         skip.skipButton = Btn("SkipButton", null, skip, "LoadScene");
+        skip.skipButton.SetActive(false);
         skip.loagingBar = bar;
         skip.loadingPannel = panel;
         skip.timeline = timeline;
