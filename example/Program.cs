@@ -128,6 +128,8 @@ public static class Commands
         Type type = FindType(className) ?? throw new CommandException("no class named " + className);
         FieldInfo f = type.GetField(fieldName, BindingFlags.Public | BindingFlags.Static);
         if (f == null || f.IsLiteral || f.IsInitOnly) throw new CommandException(className + " has no public static field " + fieldName);
+        // The mission is chosen in the mission selection, where the purchase locks apply.
+        if (type == typeof(GlobalConstant) && fieldName == nameof(GlobalConstant.currentLevel)) throw new CommandException("the mission is chosen in ChallengeSelection");
         f.SetValue(null, Parse(f.FieldType, value));
     }
 

@@ -12,13 +12,8 @@ public class GamePlayTests : GameTest
     [Fact]
     public void GameControllerSetsUpTheChosenMissionReachedThroughTheMenus()
     {
-        Data.SetPlayer(0);
-        Load("MainMenu");
-        Run("click MainMenu BtnClick btnPlay", "click MainMenu BtnClick btnYes", "click CharacterSelection SelectBtn",
-            "click VehicleSelection SelectBtn", "click ModeSelection ModeBtnClick Challange",
-            "click ChallengeSelection levelBtnClick 0", "click ChallengeSelection btnStart", "wait 0.5");
-
-        Assert.Equal("GamePlay", Host.SceneName);
+        Mission(0);
+        Assert.Equal(Scenes.MissionKills[0], GlobalConstant.targetKill);
         Assert.Equal(500, Data.GetCoins());
         Assert.Equal(Find("MissionSpawn1").transform.position, Find(Player).transform.position);
         Assert.True(Active("MissionPoint1"));
@@ -58,13 +53,10 @@ public class GamePlayTests : GameTest
     [Fact]
     public void DrivingModeSpawnsAtTheDrivingPointWithoutAMission()
     {
-        GlobalConstant.isDrivingMode = true;
-        GlobalConstant.selectCarIndex = 2;
-        Data.SetPlayer(3);
-        Load("GamePlay");
-        Assert.Equal(Find("DrivingSpawn").transform.position, Find("Player4(Clone)").transform.position);
+        Mission(0, "DrivingMode");
+        Assert.Equal(Find("DrivingSpawn").transform.position, Find(Player).transform.position);
         Assert.False(Active("MissionPoint1") || Active("FirstPoint"));
-        Assert.NotNull(Find("Car3(Clone)"));
+        Assert.NotNull(Find("Car1(Clone)"));
     }
 
     [Fact]
@@ -89,7 +81,6 @@ public class GamePlayTests : GameTest
     [Fact]
     public void ReachingTheMissionPointActivatesEnemiesAndEachKillCountsOnceUntilSuccess()
     {
-        GlobalConstant.targetKill = Scenes.MissionKills[1];
         Mission(1);
         Run("enter MissionPoint2 " + Player);
         Assert.False(Active("Arrow"));
@@ -193,8 +184,7 @@ public class GamePlayTests : GameTest
     [Fact]
     public void DrivingModeOffersEveryCar()
     {
-        GlobalConstant.isDrivingMode = true;
-        Load("GamePlay");
+        Mission(0, "DrivingMode");
         Assert.True(Active("CarTrigger2") && Active("CarTrigger3"));
         Assert.False(Active("CarStand3") || Active("BuyParticle3"));
     }
@@ -212,7 +202,7 @@ public class GamePlayTests : GameTest
         sound.InCarSound();
         Assert.Equal(0, Get<GameUI>("GameUI").temp);
         Assert.Equal(new[] { "CarMusic2", "CarMusic3", "GameplayMusic", "CarMusic1", "CarMusic1" },
-            Output.Split('\n').Where(l => l.EndsWith(" on Music")).Select(l => l.Split(' ')[1]).ToArray());
+            Output.Substring(Output.IndexOf("Scene loaded: GamePlay")).Split('\n').Where(l => l.EndsWith(" on Music")).Select(l => l.Split(' ')[1]).ToArray());
 
         sound.BreathingSoundPlay();
         Run("wait 0.04");

@@ -47,12 +47,23 @@ public abstract class GameTest : IDisposable
         Host.Frame();
     }
 
-    /// <summary>GamePlay in challenge mode at the given mission.</summary>
-    protected static void Mission(int level)
+    /// <summary>
+    /// GamePlay reached through the menus in the given mode, up to its first frame. Missions past the
+    /// first are locked until the unlock purchase is paid, so the test has the store answer paid.
+    /// </summary>
+    protected static void Mission(int level, string mode = "Challange")
     {
-        GlobalConstant.isChallangesMode = true;
-        GlobalConstant.currentLevel = level;
-        Load("GamePlay");
+        Load("MainMenu");
+        Run("click MainMenu BtnClick PlayPrevious", "click CharacterSelection SelectBtn", "click VehicleSelection SelectBtn",
+            "click ModeSelection ModeBtnClick " + mode);
+        if (mode == "Challange")
+        {
+            Billing.answerPaid = level > 0;
+            if (level > 0) Run("click ChallengeSelection InAppUnlockAllMissionBtn");
+            Run("click ChallengeSelection levelBtnClick " + level, "click ChallengeSelection btnStart");
+        }
+        for (int i = 0; i < 100 && Host.SceneName != "GamePlay"; i++) Host.Frame();
+        Host.Frame();
     }
 
     protected static GameObject Find(string name) => Host.FindAny(name);
