@@ -8,11 +8,11 @@ using UnityEngine.AI;
 public class AICharacterControl : MonoBehaviour
 {
     public bool activeEnemy;
-    public float runDistance = 20;
 
     public void RunOnFire()
     {
         GetComponent<Animator>().SetBool("isRun", true);
-        GetComponent<NavMeshAgent>().SetDestination(transform.position + transform.forward * runDistance);
+        // Runs 20 units on along the way it faces.
+        GetComponent<NavMeshAgent>().SetDestination(transform.position + transform.forward * 20);
     }
 }

@@ -28,7 +28,6 @@ namespace UnityEngine
     {
         public GameObject gameObject;
         public Collider collider;
-        public Transform transform => gameObject.transform;
     }
 
     public class Rigidbody : Component

@@ -60,7 +60,6 @@ namespace UnityEngine
         public int layer;
         public bool activeSelf { get; private set; } = true;
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         public GameObject(string name) : this(name, true) { }
 
@@ -260,7 +259,6 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopAllCoroutines() => coroutines.Clear();
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -74,7 +74,6 @@ namespace UnityEngine.AI
     public struct NavMeshHit
     {
         public Vector3 position;
-        public bool hit;
     }
 
     public static class NavMesh
@@ -83,7 +82,7 @@ namespace UnityEngine.AI
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
             bool found = System.Math.Abs(sourcePosition.y) <= maxDistance;
-            hit = new NavMeshHit { position = found ? new Vector3(sourcePosition.x, 0, sourcePosition.z) : Vector3.zero, hit = found };
+            hit = new NavMeshHit { position = found ? new Vector3(sourcePosition.x, 0, sourcePosition.z) : Vector3.zero };
             return found;
         }
     }
@@ -107,7 +106,6 @@ namespace UnityEngine.AI
         Vector3 Remaining => hasPath ? destination - new Vector3(transform.position.x, 0, transform.position.z) : Vector3.zero;
 
         public Vector3 desiredVelocity => Remaining.magnitude > stoppingDistance ? Remaining.normalized * speed : Vector3.zero;
-        public Vector3 velocity => enabled ? desiredVelocity : Vector3.zero;
 
         internal override void Tick(float deltaTime)
         {
@@ -127,7 +125,6 @@ namespace UnityEngine.Playables
     {
         public PlayState state = PlayState.Playing;
         public void Pause() => state = PlayState.Paused;
-        public void Play() => state = PlayState.Playing;
     }
 }
 

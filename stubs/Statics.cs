@@ -37,10 +37,7 @@ namespace UnityEngine
         public static AsyncOperation LoadLevelAsync(string name) { Host.RequestLoad(name); return new AsyncOperation(); }
     }
 
-    public class AsyncOperation
-    {
-        public bool isDone;
-    }
+    public class AsyncOperation { }
 
     public static class Debug
     {
@@ -134,9 +131,7 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public float distance;
-        public Vector3 point;
         public Collider collider;
-        public Transform transform => collider.transform;
     }
 
     public static class Physics
@@ -159,7 +154,7 @@ namespace UnityEngine
                 float hit = along - (float)Math.Sqrt(r2 - off2);
                 if (hit < 0 || hit > maxDistance || hit >= best) continue;
                 best = hit;
-                hitInfo = new RaycastHit { distance = hit, point = origin + d * hit, collider = c };
+                hitInfo = new RaycastHit { distance = hit, collider = c };
             }
             return best < float.MaxValue;
         }
