@@ -33,8 +33,7 @@ namespace UnityEngine
         {
             pendingScene = null;
             if (!scenes.TryGetValue(name, out var scene)) { Debug.LogError("Scene '" + name + "' is not registered"); return; }
-            foreach (GameObject g in objects) g.destroyed = true;
-            objects.Clear();
+            foreach (GameObject g in objects.ToList()) DestroyNow(g);
             destroys.Clear();
             contacts.Clear();
             SceneName = name;
