@@ -28,8 +28,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float delay = 0f) => Host.Destroy(obj, delay);
 
-        public static T FindObjectOfType<T>() where T : Object =>
-            Host.ActiveObjects().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => Host.Active<T>().FirstOrDefault();
 
         public static T Instantiate<T>(T original) where T : Object
         {

@@ -71,7 +71,7 @@ namespace UnityEngine
         public static IEnumerable<GameObject> ActiveObjects() =>
             objects.Where(g => !g.destroyed && g.activeInHierarchy).ToList();
 
-        internal static IEnumerable<T> Active<T>() where T : Component =>
+        internal static IEnumerable<T> Active<T>() where T : Object =>
             ActiveObjects().SelectMany(g => g.components.OfType<T>()).Where(c => !c.destroyed).ToList();
 
         internal static void Register(GameObject g) => objects.Add(g);
@@ -87,7 +87,8 @@ namespace UnityEngine
 
         internal static void ActivationChanged(GameObject root, bool nowActive)
         {
-            foreach (GameObject g in root.Descendants(true).Where(g => g == root || g.activeSelf).ToList())
+            // The root and the children it brings into (or out of) the hierarchy; inactive subtrees are untouched.
+            foreach (GameObject g in root.transform.children.SelectMany(c => c.gameObject.Descendants(false)).Prepend(root).ToList())
                 foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList())
                 {
                     if (nowActive && !mb.awoken) Wake(mb);
