@@ -48,7 +48,7 @@ public static class Commands
                 case "set/4": SetStatic(w[1], w[2], w[3]); break;
                 case "wait/2": Host.Run(Number(w[1])); break;
                 case "show/1": Show(); break;
-                case "show/2": ShowObject(Need(w[1])); break;
+                case "show/2": case "show/3": ShowObject(Need(string.Join(" ", w.Skip(1)))); break;
                 case "load/2": Host.LoadScene(w[1]); break;
                 default: Say("unknown command: " + line.Trim() + " (" + Usage + ")"); break;
             }
@@ -136,7 +136,8 @@ public static class Commands
     /// <summary>The active objects of the scene with their texts and bars, one a line, children indented.</summary>
     static void Show()
     {
-        Say("scene " + Host.SceneName + ", time " + Time.time.ToString("0.00", CultureInfo.InvariantCulture));
+        Say("scene " + Host.SceneName + ", time " + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + ", quality " +
+            QualitySettings.names[QualitySettings.GetQualityLevel()] + ", volume " + AudioListener.volume.ToString("0.##", CultureInfo.InvariantCulture));
         foreach (GameObject g in Host.ActiveObjects().Where(g => g.transform.parent == null)) ShowTree(g, 1);
     }
 
@@ -154,10 +155,11 @@ public static class Commands
         foreach (Transform child in g.transform) ShowTree(child.gameObject, depth + 1);
     }
 
-    /// <summary>An object's position, whether it is active, and its components' public fields.</summary>
+    /// <summary>An object's position, rotation and scale, whether it is active, and its components' public fields.</summary>
     static void ShowObject(GameObject g)
     {
-        Say(g.name + (g.activeInHierarchy ? "" : " (inactive)") + " at " + g.transform.position + ", tag " + g.tag);
+        Say(g.name + (g.activeInHierarchy ? "" : " (inactive)") + " at " + g.transform.position + ", rotation " + g.transform.eulerAngles +
+            ", scale " + g.transform.localScale + ", tag " + g.tag);
         foreach (Component c in g.GetComponents<Component>())
         {
             if (c is Transform) continue;

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using HWRWeaponSystem;
 using UnityEngine;
 using UnityEngine.AI;
@@ -264,9 +265,9 @@ public static class Scenes
         return g.AddComponent<T>();
     }
 
-    static GameObject Person(string name, string tag, Vector3 position)
+    static GameObject Person(string name, string tag, Vector3 position, Transform parent = null)
     {
-        GameObject p = Obj(name, tag: tag, position: position);
+        GameObject p = Obj(name, parent, tag: tag, position: position);
         p.AddComponent<Animator>();
         p.AddComponent<NavMeshAgent>();
         Collider<CapsuleCollider>(p);
@@ -349,7 +350,7 @@ public static class Scenes
             EnemyActivater activater = point.AddComponent<EnemyActivater>();
             for (int k = 0; k < MissionKills[m]; k++)
             {
-                GameObject enemy = Person("Enemy" + (m + 1) + "_" + (k + 1), "Enemy", point.transform.position + new Vector3(k * 2, 0, 5));
+                GameObject enemy = Person("Enemy" + (m + 1) + "_" + (k + 1), "Enemy", point.transform.position + new Vector3(k * 2, 0, 5), point.transform);
                 enemy.AddComponent<StatusInGame>();
                 enemy.AddComponent<KillStatusUpdate>().arrowObj = Obj("EnemyArrow", enemy.transform, false, position: new Vector3(0, 2.5f, 0));
                 activater.nearObjController.Add(enemy.GetComponent<AICharacterControl>());
@@ -357,13 +358,14 @@ public static class Scenes
             game.mettingPoint[m] = point;
         }
 
-        GameObject successPoints = Obj("SuccessPoints");
+        GameObject successPoints = Obj("SuccessPoints", game.firstPoint.transform);
         game.successPoints = successPoints;
-        SucessPointController success = Add<SucessPointController>("SucessPointController");
+        SucessPointController success = Add<SucessPointController>("SucessPointController", game.firstPoint.transform);
         success.successPoint = Many("SuccessPoint", 8, i => Obj("", successPoints.transform, false, position: new Vector3(i * 40, 0, -30)));
 
         game.TimerPannel = Obj("TimerPanel", game.Canvas.transform, false);
-        game.TimerPannel.AddComponent<TimeCountDown>().timetext = Label("TimerText", game.TimerPannel.transform);
+        TimeCountDown timer = game.TimerPannel.AddComponent<TimeCountDown>();
+        timer.timetext = Label("TimerText", game.TimerPannel.transform);
 
         GameObject flyingCasual = Obj("FlyingCarCasual", active: false, position: new Vector3(0, 20, 30));
         flyingCasual.AddComponent<FlyingCarAI>();
@@ -375,12 +377,18 @@ public static class Scenes
         follow.target = flyingCasual.transform;
         follow.cameraMotionBlur = game.camera.AddComponent<MotionBlur>();
         follow.cameraSwitchView = new List<Transform>();
+        Serialized(follow, "rotationDamping", 3f);
+        Serialized(follow, "heightDamping", 3f);
         Add<CullingObject>("CullingObject");
 
         GameStore(ui, game.camera);
         CarShop(ui);
-        World();
+        timer.gameOver = World(game);
     }
+
+    /// <summary>A private field the scene file sets, as the inspector shows a [SerializeField].</summary>
+    static void Serialized(object target, string field, object value) =>
+        target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
 
     static void GameStore(GameUI ui, GameObject mainCamera)
     {
@@ -414,7 +422,8 @@ public static class Scenes
         Btn("StoreVideo", store.gunStor.transform, store, "WatchVideo");
         Btn("StoreClose", menu, store, "Close");
         store.WatchVideoPannel = Obj("WatchVideoPanel", menu, false);
-        On(Obj("WatchVideoButton", store.WatchVideoPannel.transform), null, "ShowRewardedAd", null, nameof(VideoAdsController));
+        GameObject watchVideo = On(Obj("WatchVideoButton", store.WatchVideoPannel.transform), null, "ShowRewardedAd", null, nameof(VideoAdsController));
+        On(On(watchVideo, store.WatchVideoPannel, "SetActive", "false"), store.gunStor, "SetActive", "true");
         store.touchControl = Add<TouchController>("TouchControls");
         store.touchControl.touchZones = new[] { new TouchZone(), new TouchZone(), new TouchZone() };
         store.weaponController = Add<WeaponController>("WeaponController");
@@ -428,19 +437,24 @@ public static class Scenes
         cars.ParticleBuy = Many("BuyParticle", 3, i => Obj(""));
         cars.AllCars = Many("ParkedCar", 3, i => Obj("", active: false, position: new Vector3(60 + i * 6, 0, 0)));
 
-        CarStoreManager shop = Add<CarStoreManager>("CarStore2", position: new Vector3(66, 0, 0));
-        Collider<SphereCollider>(shop.gameObject, true, 3);
-        shop.price = 1500;
-        shop.carNum = 1;
-        shop.gameUI = ui;
-        shop.btnBuy = On(Obj("CarBuy", active: false), shop, "Buy");
-        shop.pricePanel = Obj("CarPrice", active: false);
-        shop.priceText = Label("CarPriceText", shop.pricePanel.transform);
-        shop.triggerHandler = cars.triggerHandler[1];
-        shop.standHardle = cars.stand[1];
+        int[] prices = { 0, 1500, 3000 };
+        for (int i = 1; i < 3; i++)
+        {
+            Transform stand = cars.stand[i].transform;
+            CarStoreManager shop = Add<CarStoreManager>("CarStore" + (i + 1), stand, position: stand.position);
+            Collider<SphereCollider>(shop.gameObject, true, 3);
+            shop.price = prices[i];
+            shop.carNum = i;
+            shop.gameUI = ui;
+            shop.btnBuy = On(On(Obj("CarBuy" + (i + 1), active: false), shop, "Buy"), cars, "ShowBuyPoint");
+            shop.pricePanel = Obj("CarPrice" + (i + 1), active: false);
+            shop.priceText = Label("CarPriceText" + (i + 1), shop.pricePanel.transform);
+            shop.triggerHandler = cars.triggerHandler[i];
+            shop.standHardle = cars.stand[i];
+        }
     }
 
-    static void World()
+    static GameObject World(GameController game)
     {
         GameObject pedestrian = Obj("Pedestrian", position: new Vector3(5, 0, 5));
         pedestrian.AddComponent<Animator>();
@@ -467,7 +481,7 @@ public static class Scenes
             traffic.AddComponent<VehicleControl>();
             Collider<SphereCollider>(traffic, false, 2);
         }
-        StatusZeroAll zero = Add<StatusZeroAll>("MissionCarsDown", active: false);
+        StatusZeroAll zero = Add<StatusZeroAll>("MissionCarsDown", game.mettingPoint[7].transform);
         zero.cars = new[] { GameObject.Find("TrafficCar1"), GameObject.Find("TrafficCar2") }.Select(g => g.GetComponent<StatusInGame>()).ToArray();
         Collider<SphereCollider>(Obj("StaticEnemy", tag: "staticEnemy", position: new Vector3(-5, 0, 25)));
 
@@ -497,5 +511,6 @@ public static class Scenes
         GameOvertTextType gameOver = Add<GameOvertTextType>("GameOverText", active: false);
         gameOver.txt = gameOver.gameObject.AddComponent<Text>();
         gameOver.txt.text = "GAME OVER";
+        return gameOver.gameObject;
     }
 }

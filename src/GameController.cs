@@ -39,7 +39,7 @@ public class GameController : MonoBehaviour {
         // Gives a one-time grant of 500 coins on first run; the flag blocks it later.
         if(Data.Instance.GetMoneyReceivedOneTime() == false){
             Data.Instance.SetMoneyReceivedOneTime(true);
-           Data.Instance.SetCoins(500);
+           Data.Instance.SetCoins(Data.Instance.GetCoins() + 500);
         }
 
 		Canvas.SetActive (true);
@@ -48,6 +48,9 @@ public class GameController : MonoBehaviour {
          if (GlobalConstant.isDrivingMode) {
             // Driving mode spawns the selected player at the driving spawn point.
             Instantiate (player[Data.Instance.GetPlayer()], drivingModeposition.transform.position, Quaternion.Euler (0, player_y, 0));
+        }
+        if (GlobalConstant.isShootingMode) {
+            Instantiate (player[Data.Instance.GetPlayer()], shootingModeposition[GlobalConstant.currentLevel].transform.position, Quaternion.Euler (0, player_y, 0));
         }
         if (GlobalConstant.isChallangesMode)
         {

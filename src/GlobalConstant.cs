@@ -15,7 +15,8 @@ public static class GlobalConstant
     public static int totalKill;
     public static float enemyHealth;
 
-    public static int ammoCount;
+    // Ammo is kept in Data, so it survives a restart and DeleteData puts it back to the start.
+    public static int ammoCount { get { return Data.Instance.getAmmo(); } set { Data.Instance.SetAmmo(value); } }
     public static int watchVideo;
     public static bool isGunStor;
     public static bool isbuyItem;

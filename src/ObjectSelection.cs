@@ -92,7 +92,7 @@ public class ObjectSelection : MonoBehaviour
         }
         else
         {
-            buyButton.SetActive(true);
+            buyButton.SetActive(IndexNum == Data.Instance.GetPurchasedPlayer() + 1);
             pricePannel.SetActive(true);
             selectButton.SetActive(false);
             priceText.text = price[IndexNum] + "";
@@ -125,7 +125,7 @@ public class ObjectSelection : MonoBehaviour
         }
         else
         {
-            buyButton.SetActive(true);
+            buyButton.SetActive(index == Data.Instance.GetPurchasedPlayer() + 1);
             pricePannel.SetActive(true);
             selectButton.SetActive(false);
             priceText.text = price[index] + "";
@@ -157,7 +157,7 @@ public class ObjectSelection : MonoBehaviour
         }
         else
         {
-            buyButton.SetActive(true);
+            buyButton.SetActive(index == Data.Instance.GetPurchasedPlayer() + 1);
             pricePannel.SetActive(true);
             selectButton.SetActive(false);
             priceText.text = price[index] + "";

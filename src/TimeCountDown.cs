@@ -5,6 +5,7 @@ public class TimeCountDown : MonoBehaviour {
 
    
     public Text timetext;
+    public GameObject gameOver;
     /// <summary>
     /// 120 is replaced in Start by the level's time.
     /// </summary>
@@ -27,6 +28,7 @@ public class TimeCountDown : MonoBehaviour {
         if(totalTime<=0)
         {
             GlobalConstant.isGameOver = true;
+            gameOver.SetActive(true);
             return;
         }
         UpdateLevelTimer(totalTime);

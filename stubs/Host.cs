@@ -223,6 +223,7 @@ namespace UnityEngine
 
         public static void Collide(GameObject a, GameObject b)
         {
+            if (!HasCollider(a) || !HasCollider(b)) return;
             foreach (var (to, from) in new[] { (a, b), (b, a) })
                 foreach (MonoBehaviour mb in Receivers(to))
                     Call(mb, "OnCollisionEnter", new Collision { gameObject = from, collider = from.GetComponent<Collider>() });
@@ -230,9 +231,13 @@ namespace UnityEngine
 
         static void Send(GameObject trigger, GameObject other, string message)
         {
+            // As in Unity, a contact needs an enabled collider on both objects.
+            if (!HasCollider(trigger) || !HasCollider(other)) return;
             foreach (var (to, from) in new[] { (trigger, other), (other, trigger) })
                 foreach (MonoBehaviour mb in Receivers(to)) Call(mb, message, from.GetComponent<Collider>());
         }
+
+        static bool HasCollider(GameObject g) => g.components.OfType<Collider>().Any(c => c.enabled);
 
         static IEnumerable<MonoBehaviour> Receivers(GameObject g) =>
             g.destroyed || !g.activeInHierarchy ? Enumerable.Empty<MonoBehaviour>()

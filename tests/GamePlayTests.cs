@@ -12,12 +12,13 @@ public class GamePlayTests : GameTest
     [Fact]
     public void GameControllerSetsUpTheChosenMissionReachedThroughTheMenus()
     {
+        Data.SetCoins(1000);
         Mission(0);
         Assert.Equal(Scenes.MissionKills[0], GlobalConstant.targetKill);
-        Assert.Equal(500, Data.GetCoins());
+        Assert.Equal(1500, Data.GetCoins());
         Assert.Equal(Find("MissionSpawn1").transform.position, Find(Player).transform.position);
-        Assert.True(Active("MissionPoint1"));
-        Assert.False(Active("MissionPoint2"));
+        Assert.True(Active("MissionPoint1") && Active("Enemy1_1"));
+        Assert.False(Active("MissionPoint2") || Active("Enemy2_1"));
         Assert.Equal(Find("MissionPoint1").transform, Get<ArrowManager>(Player).target);
         Assert.True(Active("FirstPoint") && Active("FlyingCarCasual") && Active("Canvas") && Active("Main Camera"));
         Assert.False(Active("TimerPanel"));
@@ -48,15 +49,20 @@ public class GamePlayTests : GameTest
         Assert.Equal(seconds, GlobalConstant.timelevel);
         Assert.True(Active("TimerPanel"));
         Assert.Equal(level != 5, Active("FlyingCarCasual"));
+        Assert.Equal(level == 7, Get<StatusInGame>("TrafficCar1").hp == 0);
     }
 
-    [Fact]
-    public void DrivingModeSpawnsAtTheDrivingPointWithoutAMission()
+    [Theory]
+    [InlineData("DrivingMode", "DrivingSpawn")]
+    [InlineData("ShootingMode", "ShootingSpawn1")]
+    public void DrivingAndShootingSpawnAtTheirPointWithoutAMission(string mode, string spawn)
     {
-        Mission(0, "DrivingMode");
-        Assert.Equal(Find("DrivingSpawn").transform.position, Find(Player).transform.position);
-        Assert.False(Active("MissionPoint1") || Active("FirstPoint"));
+        Mission(0, mode);
+        Run("wait 0.1");
+        Assert.Equal(Find(spawn).transform.position, Find(Player).transform.position);
+        Assert.False(Active("MissionPoint1") || Active("FirstPoint") || Active("SuccessPoint1"));
         Assert.NotNull(Find("Car1(Clone)"));
+        Assert.DoesNotContain("Exception", Output);
     }
 
     [Fact]
@@ -73,9 +79,16 @@ public class GamePlayTests : GameTest
         Assert.Equal("01:01", Get<Text>("TimerText").text);
 
         Run("wait 178.9");
-        Assert.False(GlobalConstant.isGameOver);
+        Assert.False(GlobalConstant.isGameOver || Active("GameOverText"));
         Run("wait 0.2");
         Assert.True(GlobalConstant.isGameOver);
+        Run("wait 0.5");
+        Assert.Equal("GAME", Get<Text>("GameOverText").text);
+        Run("wait 3");
+        Assert.Single(Output.Split('\n'), l => l == "Scene loaded: GamePlay");
+        Run("wait 0.5");
+        Assert.Equal(2, Output.Split('\n').Count(l => l == "Scene loaded: GamePlay"));
+        Assert.False(GlobalConstant.isGameOver);
     }
 
     [Fact]
@@ -87,7 +100,7 @@ public class GamePlayTests : GameTest
         Assert.True(Get<AICharacterControl>("Enemy2_1").activeEnemy && Get<AICharacterControl>("Enemy2_2").activeEnemy);
         Assert.False(Get<SphereCollider>("MissionPoint2").enabled);
 
-        Run("set Enemy2_1 StatusInGame hp 0", "wait 0.5");
+        Run("set Enemy2_1 StatusInGame hp 0", "wait 0.5", "enter MissionPoint2 " + Player);
         Assert.Equal(1, GlobalConstant.totalKill);
         Assert.False(Find("Enemy2_1").transform.GetChild(0).gameObject.activeSelf);
         Assert.False(Active("SuccessPoint2"));
@@ -130,8 +143,8 @@ public class GamePlayTests : GameTest
         Run("click Store Buy", "wait 0.02");
         Assert.Equal(0, Data.GetCoins());
         Assert.Equal(new[] { 0, 1 }, Data.GetPurchaseItemList());
-        Assert.Equal(50, GlobalConstant.ammoCount);
-        Assert.Equal("50", Get<Text>("AmmoText").text);
+        Assert.Equal(150, GlobalConstant.ammoCount);
+        Assert.Equal("150", Get<Text>("AmmoText").text);
         Assert.Equal("0", Get<Text>("MoneyText").text);
         var weapons = Get<WeaponController>("WeaponController");
         Assert.Equal(new[] { 0, 1 }, weapons.purchaseWeaponList);
@@ -143,8 +156,10 @@ public class GamePlayTests : GameTest
         foreach (int i in Enumerable.Range(0, 4)) Run("click Store nextButton");
         Run("click Store Buy", "click Store Buy");
         Assert.Equal(800, Data.GetCoins());
-        Assert.Equal(250, GlobalConstant.ammoCount);
+        Assert.Equal(350, GlobalConstant.ammoCount);
         Assert.Equal(new[] { 0, 1 }, Data.GetPurchaseItemList());
+        Restart();
+        Assert.Equal(350, GlobalConstant.ammoCount);
 
         Run("click Store Close");
         Assert.False(Active("WeaponCamera") || Active("WeaponMenu"));
@@ -160,25 +175,30 @@ public class GamePlayTests : GameTest
         Assert.True(Active("CarStand2") && Active("BuyParticle2"));
 
         Run("enter CarStore2 " + Player, "wait 0.04");
-        Assert.True(Active("CarBuy"));
-        Assert.Equal("1500", Get<Text>("CarPriceText").text);
+        Assert.True(Active("CarBuy2"));
+        Assert.Equal("1500", Get<Text>("CarPriceText2").text);
         Run("click CarStore2 Buy");
         Assert.Equal(500, Data.GetCoins());
-        Assert.True(Active("CarStore2"));
+        Assert.True(Active("CarStore2") && Active("BuyParticle2"));
 
         Data.SetCoins(1500);
         Run("click CarStore2 Buy");
         Assert.Equal(0, Data.GetCoins());
         Assert.Equal(new[] { 0, 1 }, Data.GetPurchaseCarList());
         Assert.True(Active("CarTrigger2"));
-        Assert.False(Active("CarStand2") || Active("CarStore2"));
+        Assert.False(Active("CarStand2") || Active("CarStore2") || Active("BuyParticle2"));
         Assert.Equal("0", Get<Text>("MoneyText").text);
-        Get<CarActivationController>("CarActivation").ShowBuyPoint();
-        Assert.False(Active("BuyParticle2"));
 
         Assert.False(Active("ParkedCar1"));
         Run("wait 4");
         Assert.True(Active("ParkedCar1") && Active("ParkedCar3"));
+
+        Mission(0);
+        Assert.False(Active("CarStand2") || Active("CarStore2"));
+        Data.SetCoins(3500);
+        Run("enter CarStore3 " + Player, "wait 0.04", "click CarStore3 Buy");
+        Assert.Equal(new[] { 0, 1, 2 }, Data.GetPurchaseCarList());
+        Assert.False(Active("CarStand3") || Active("BuyParticle3"));
     }
 
     [Fact]
@@ -283,7 +303,10 @@ public class GamePlayTests : GameTest
         Mission(0);
         Run("wait 0.1");
         Transform camera = Find("Main Camera").transform, target = Find("FlyingCarCasual").transform;
-        Assert.Equal(new Vector3(0, 3, 25), camera.position);
+        Assert.InRange(camera.position.y, 4, 20);
+        target.rotation = Quaternion.Euler(0, 90, 0);
+        Run("wait 4");
+        Assert.True(Vector3.Distance(new Vector3(-5, 21, 30), camera.position) < 0.1f);
         Assert.True(Vector3.Dot(camera.forward, (target.position - camera.position).normalized) > 0.99f);
         Run("set GlobalConstant isHeliBoostOn true", "wait 0.04");
         Assert.True(Get<UnityStandardAssets.ImageEffects.MotionBlur>("Main Camera").enabled);
@@ -320,27 +343,12 @@ public class GamePlayTests : GameTest
         Run("set GameControl FlyinControlOn true", "hit FlyingCar Building1");
         Assert.Equal(-1, Get<StatusInGame>("FlyingCar").hp);
 
-        Find("MissionCarsDown").SetActive(true);
-        Assert.Equal(0, Get<StatusInGame>("TrafficCar1").hp + Get<StatusInGame>("TrafficCar2").hp);
 
         Run("wait 3");
         Assert.Null(Find("Explosion"));
         Assert.NotNull(Find("Debris"));
         Run("wait 2");
         Assert.Null(Find("Debris"));
-    }
-
-    [Fact]
-    public void GameOverTextTypesThenReloadsTheScene()
-    {
-        Mission(0);
-        Find("GameOverText").SetActive(true);
-        Run("wait 0.5");
-        Assert.Equal("GAM", Get<Text>("GameOverText").text);
-        Run("wait 3");
-        Assert.Single(Output.Split('\n'), l => l == "Scene loaded: GamePlay");
-        Run("wait 0.5");
-        Assert.Equal(2, Output.Split('\n').Count(l => l == "Scene loaded: GamePlay"));
     }
 
     [Fact]

@@ -19,8 +19,7 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefsFile);
-        foreach (FieldInfo f in typeof(GlobalConstant).GetFields(BindingFlags.Public | BindingFlags.Static))
-            f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+        Restart();
         Time.timeScale = 1;
         AudioListener.volume = 1;
         Advertisement.ready = true;
@@ -33,6 +32,13 @@ public abstract class GameTest : IDisposable
     }
 
     public void Dispose() => File.Delete(prefsFile);
+
+    /// <summary>The game starts again: the shared values are cleared, the saved data stays.</summary>
+    protected static void Restart()
+    {
+        foreach (FieldInfo f in typeof(GlobalConstant).GetFields(BindingFlags.Public | BindingFlags.Static))
+            f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+    }
 
     protected string Output => output.ToString();
 

@@ -48,6 +48,7 @@ public class MenuTests : GameTest
     public void MainMenuPromptsSettingsQualityVolumeLinksAndMusic()
     {
         Data.SetCoins(900);
+        GlobalConstant.ammoCount = 40;
         Load("MainMenu");
         Assert.Contains("Sound: MenuMusic on Music", Output);
 
@@ -73,6 +74,7 @@ public class MenuTests : GameTest
         Assert.Equal(900, Data.GetCoins());
         Run("click MainMenu BtnClick btnPlay", "click MainMenu BtnClick btnYes");
         Assert.Equal(0, Data.GetCoins());
+        Assert.Equal(100, GlobalConstant.ammoCount);
         Assert.True(Active("CharacterSelection"));
         Assert.False(Active("MainMenuPanel"));
     }
@@ -82,7 +84,10 @@ public class MenuTests : GameTest
     {
         Data.SetCoins(1500);
         Load("MainMenu");
-        Run("click MainMenu BtnClick PlayPrevious", "click CharacterSelection nextButton");
+        Run("click MainMenu BtnClick PlayPrevious", "click CharacterSelection nextButton", "click CharacterSelection nextButton");
+        Assert.True(Active("CharacterPrice"));
+        Assert.False(Active("CharacterBuy"));
+        Run("click CharacterSelection PreviousButton");
         Assert.True(Active("CharacterBuy"));
         Assert.Equal("1000", Get<Text>("CharacterPriceText").text);
 
@@ -233,7 +238,9 @@ public class MenuTests : GameTest
         Assert.True(Active("WatchVideoPanel"));
         Assert.False(Active("GunStore"));
         Run("click VideoAdsController ShowRewardedAd");
-        Assert.Equal(InAppsData.rewardAmmo, GlobalConstant.ammoCount);
+        Assert.Equal(100 + InAppsData.rewardAmmo, GlobalConstant.ammoCount);
+        Assert.True(Active("GunStore"));
+        Assert.False(Active("WatchVideoPanel"));
         Assert.False(GlobalConstant.isGunStor);
     }
 
