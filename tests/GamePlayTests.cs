@@ -60,7 +60,7 @@ public class GamePlayTests : GameTest
         Mission(0, mode);
         Run("wait 0.1");
         Assert.Equal(Find(spawn).transform.position, Find(Player).transform.position);
-        Assert.False(Active("MissionPoint1") || Active("FirstPoint") || Active("SuccessPoint1"));
+        Assert.False(Active("MissionPoint1") || Active("FirstPoint") || Find("SuccessPoint1").activeSelf);
         Assert.NotNull(Find("Car1(Clone)"));
         Assert.DoesNotContain("Exception", Output);
     }
