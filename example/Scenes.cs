@@ -16,6 +16,9 @@ public static class Scenes
     /// <summary>Enemies to defeat in each challenge mission.</summary>
     public static readonly int[] MissionKills = { 1, 2, 3, 1, 2, 1, 3, 2 };
 
+    /// <summary>Prices of the three cars, in the vehicle selection and at the car shop.</summary>
+    static readonly int[] CarPrices = { 0, 1500, 3000 };
+
     /// <summary>A UI button's click listener, as the scene wires it: the button calls a method on an object.</summary>
     public class Wire
     {
@@ -169,7 +172,7 @@ public static class Scenes
         vehicles.vehiclelSlectionPannel = vehicles.gameObject;
         vehicles.characterSelectionPannel = selection.gameObject;
         vehicles.vehicleModel = Many("Vehicle", 3, i => Obj("", active: i == 0, position: new Vector3(i * 5, 0, 20)));
-        vehicles.price = new[] { 0, 1500, 3000 };
+        vehicles.price = CarPrices;
         vehicles.activePos = Obj("VehiclePos", position: new Vector3(0, 0, 10)).transform;
         for (int i = 0; i < 3; i++) Btn("VehicleThumb" + (i + 1), vp, vehicles, "VehicleBtn", i.ToString());
         vehicles.errorPannel = Obj("VehicleError", vp, false);
@@ -437,13 +440,12 @@ public static class Scenes
         cars.ParticleBuy = Many("BuyParticle", 3, i => Obj(""));
         cars.AllCars = Many("ParkedCar", 3, i => Obj("", active: false, position: new Vector3(60 + i * 6, 0, 0)));
 
-        int[] prices = { 0, 1500, 3000 };
         for (int i = 1; i < 3; i++)
         {
             Transform stand = cars.stand[i].transform;
             CarStoreManager shop = Add<CarStoreManager>("CarStore" + (i + 1), stand, position: stand.position);
             Collider<SphereCollider>(shop.gameObject, true, 3);
-            shop.price = prices[i];
+            shop.price = CarPrices[i];
             shop.carNum = i;
             shop.gameUI = ui;
             shop.btnBuy = On(On(Obj("CarBuy" + (i + 1), active: false), shop, "Buy"), cars, "ShowBuyPoint");
