@@ -150,6 +150,7 @@ public static class Scenes
         selection.character = Many("Character", 4, i => Obj("", active: i == 0, position: new Vector3(i * 3, 0, 0)));
         selection.price = new[] { 0, 1000, 2000, 3000 };
         selection.camePosList = Many("CharacterCameraPos", 4, i => Obj("", position: new Vector3(i * 3, 2, -6))).Select(g => g.transform).ToArray();
+        for (int i = 0; i < 4; i++) Btn("CharacterThumb" + (i + 1), sp, selection, "CharacterBtn", i.ToString());
         selection.BtnNext = Btn("CharacterNext", sp, selection, "nextButton");
         selection.BtnPrevious = Btn("CharacterPrevious", sp, selection, "PreviousButton");
         selection.errorPannel = Obj("CharacterError", sp, false);

@@ -84,7 +84,13 @@ public class MenuTests : GameTest
     {
         Data.SetCoins(1500);
         Load("MainMenu");
-        Run("click MainMenu BtnClick PlayPrevious", "click CharacterSelection nextButton", "click CharacterSelection nextButton");
+        Run("click MainMenu BtnClick PlayPrevious", "click CharacterSelection CharacterBtn 2");
+        Assert.True(Active("Character3"));
+        Assert.False(Active("Character1"));
+        Assert.Equal(2, Data.GetPlayer());
+        Assert.Equal("2000", Get<Text>("CharacterPriceText").text);
+        Assert.False(Active("CharacterBuy"));
+        Run("click CharacterSelection CharacterBtn 0", "click CharacterSelection nextButton", "click CharacterSelection nextButton");
         Assert.True(Active("CharacterPrice"));
         Assert.False(Active("CharacterBuy"));
         Run("click CharacterSelection PreviousButton");
