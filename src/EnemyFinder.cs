@@ -89,7 +89,7 @@ public class EnemyFinder : MonoBehaviour
 		if (ObjDestroy)
 		{
 			ObjDestroy = false;
-			Enemies.RemoveAt(0);
+			if (Enemies.Count > 0) Enemies.RemoveAt(0);
 		}
 		// Returns every collider in range. An object with several colliders can appear more than
 		// once.

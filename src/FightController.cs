@@ -25,7 +25,7 @@ public class FightController : MonoBehaviour
 		GlobalConstant.isWalkOnWater = false;
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if (GameControl.manager.controlMode == ControlMode.simple)
         {
@@ -44,7 +44,7 @@ public class FightController : MonoBehaviour
                 GlobalConstant.isAttack = true;
 
             }
-            // Keyboard keys are checked every physics step as long as they are held, but isPress
+            // Keyboard keys are checked every frame as long as they are held, but isPress
             // limits this to one attack.
             if (Input.GetKey(KeyCode.Z) && isPress == false)
             {
@@ -59,10 +59,9 @@ public class FightController : MonoBehaviour
                     animator.SetBool("isKick", true);
                     Invoke("kickSoundPlay", 0.6f);
                     Invoke("KickStop", 0.9f);
-                    // Kick 0 plays sounds now and again at 0.6 s.
+                    // Kick 0 plays a sound now and again at 0.6 s.
                     kickSoundPlay();
                     GlobalConstant.isAttack = true;
-                    kickSoundPlay();
                 }
                 else if (animstate == 1)
                 {
@@ -77,8 +76,7 @@ public class FightController : MonoBehaviour
         }
         else
         {
-            // Button presses read in FixedUpdate may be missed if no physics step falls in the
-            // pressed frame.
+            // Button presses are read in the frame they happen.
             if (CFInput.GetButtonDown("punch") && isPress == false)
             {
                 Quaternion toRot = Quaternion.Euler(0, TPSCamera.transform.rotation.eulerAngles.y + 10, 0);

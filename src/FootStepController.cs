@@ -5,6 +5,8 @@ using UnityEngine;
 /// </summary>
 public class FootStepController : MonoBehaviour
 {
+    int waterCount;
+
 	void Start()
     {
 		GlobalConstant.isWalkOnWater=false;
@@ -12,10 +14,10 @@ public class FootStepController : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Leaving the water clears the flag, so overlapping water triggers can clear it early.
+        // The flag stays set until the feet have left every water trigger they entered.
         if(other.gameObject.tag=="water")
         {
-            GlobalConstant.isWalkOnWater=true;
+            waterCount++; GlobalConstant.isWalkOnWater=true;
         }
 
     }
@@ -23,7 +25,7 @@ public class FootStepController : MonoBehaviour
     {
         if(other.gameObject.tag=="water")
         {
-            GlobalConstant.isWalkOnWater=false;
+            waterCount--; GlobalConstant.isWalkOnWater=waterCount>0;
         }
         
     }

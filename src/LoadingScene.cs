@@ -16,9 +16,8 @@ public class LoadingScene : MonoBehaviour
 
     void LoadScene()
     {
-      // Two loads are started here, one by name through the loader and one by build index 3.
+      // The loader loads the gameplay scene by name and shows its progress.
       bl_SceneLoaderUtils.GetLoader.LoadLevel("GamePlay");
-      UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(3);
     }
 
 }

@@ -1,11 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Nudges the object 0.1 units along its local x axis each frame, reversing once world x is 4 or
-/// less.
+/// Nudges the object 0.1 units along its local x axis each frame, turning back at world x 4 and
+/// -4.
 /// </summary>
 public class MoveBetweenPoints : MonoBehaviour
 {
+    float direction = 1;
+
     // Start is called before the first frame update
     void Start()
     {
@@ -15,15 +17,14 @@ public class MoveBetweenPoints : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.Translate(Vector2.right * 0.1f);
-        if(transform.position.x<=4)
+        transform.Translate(Vector2.right * 0.1f * direction);
+        if(transform.position.x>=4)
         {
-            transform.Translate(-Vector2.right * 0.1f);
+            direction = -1;
         }
-        // Exact float comparison, so this branch only runs if x lands precisely on -4.
-        if (transform.position.x==-4 )
+        if (transform.position.x<=-4 )
         {
-            transform.Translate(Vector2.right * 0.1f);
+            direction = 1;
         }
         
          

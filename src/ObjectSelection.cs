@@ -170,8 +170,8 @@ public class ObjectSelection : MonoBehaviour
     /// </summary>
     public void Buy()
     {
-        // Coins must be strictly greater than the price; with 500 coins a 500 price is refused.
-        if (price[index] >= Data.Instance.GetCoins())
+        // Coins at least equal to the price are enough; with 500 coins a 500 price is bought.
+        if (price[index] > Data.Instance.GetCoins())
         {
             errorPannel.SetActive(true);
         }

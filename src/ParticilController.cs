@@ -29,7 +29,7 @@ public class ParticilController : MonoBehaviour
     {
         if (!GameControl.FlyinControlOn && isActive)
         {
-            isActive = false;
+            isActive = false; CancelInvoke("ActiveObject");
             fireparticleLeft.SetActive(false);
             fireparticlRight.SetActive(false);
         }

@@ -280,6 +280,7 @@ public class Store : MonoBehaviour {
         purchasedItemList = Data.Instance.GetPurchaseItemList();
         // Reopening the shop always starts from the first item.
         index = 0;
+        imageDetail.sprite = sprit_Detail[index];
         int isAlreadyPurchased = Array.IndexOf(purchasedItemList, index);
         if (isAlreadyPurchased == -1)
         {

@@ -111,9 +111,8 @@ public class VehicleSelection : MonoBehaviour {
 
     public void Buy()
     {
-        // Unlike the weapon shop, price equal to coins is refused, so at least one coin must
-        // remain.
-        if (price[index] >= Data.Instance.GetCoins())
+        // Like the weapon shop, coins equal to the price are enough.
+        if (price[index] > Data.Instance.GetCoins())
         {
             errorPannel.SetActive(true);
         }

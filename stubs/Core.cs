@@ -244,6 +244,8 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) =>
             invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time));
 
+        public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.Key == methodName);
+
         public Coroutine StartCoroutine(string methodName)
         {
             MethodInfo m = Host.FindMethod(GetType(), methodName);

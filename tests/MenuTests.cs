@@ -80,9 +80,9 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void CharacterSelectionBrowsesBuysWithMoreCoinsThanThePriceAndSelects()
+    public void CharacterSelectionBrowsesBuysAtThePriceAndSelects()
     {
-        Data.SetCoins(1500);
+        Data.SetCoins(1000);
         Load("MainMenu");
         Run("click MainMenu BtnClick PlayPrevious", "click CharacterSelection CharacterBtn 2");
         Assert.True(Active("Character3"));
@@ -98,15 +98,15 @@ public class MenuTests : GameTest
         Assert.Equal("1000", Get<Text>("CharacterPriceText").text);
 
         Run("click CharacterSelection Buy");
-        Assert.Equal(500, Data.GetCoins());
+        Assert.Equal(0, Data.GetCoins());
         Assert.Equal(1, Data.GetPurchasedPlayer());
         Assert.True(Active("CharacterSelect"));
 
         Run("click CharacterSelection nextButton", "click CharacterSelection PreviousButton", "click CharacterSelection nextButton");
-        Data.SetCoins(2000);
+        Data.SetCoins(1999);
         Run("click CharacterSelection Buy");
         Assert.True(Active("CharacterError"));
-        Assert.Equal(2000, Data.GetCoins());
+        Assert.Equal(1999, Data.GetCoins());
         Assert.Equal(1, Data.GetPurchasedPlayer());
         Run("click CharacterSelection CancelBtn");
         Assert.False(Active("CharacterError"));
@@ -123,13 +123,14 @@ public class MenuTests : GameTest
         Data.SetCoins(2000);
         Load("MainMenu");
         Run("click MainMenu BtnClick PlayPrevious", "click CharacterSelection SelectBtn", "click VehicleSelection VehicleBtn 2");
-        Data.SetCoins(3000);
+        Data.SetCoins(2999);
         Run("click VehicleSelection Buy");
         Assert.True(Active("VehicleError"));
+        Data.SetCoins(1500);
         Run("click VehicleSelection CancelBtn", "click VehicleSelection VehicleBtn 1");
         Assert.Equal("1500", Get<Text>("VehiclePriceText").text);
         Run("click VehicleSelection Buy");
-        Assert.Equal(1500, Data.GetCoins());
+        Assert.Equal(0, Data.GetCoins());
         Assert.Equal(new[] { 0, 1 }, Data.GetPurchaseCarList());
         Assert.Equal(Find("VehiclePos").transform.position, Find("Vehicle2").transform.position);
 

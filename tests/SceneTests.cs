@@ -78,7 +78,11 @@ public class SceneTests : GameTest
 
         Run("wait 0.1");
         Assert.All(clouds, c => Assert.InRange(c.GetComponent<Rigidbody2D>().velocity.x, -3, 0));
-        Assert.Equal(5.6f, Find("LoadingCar").transform.position.x, 3);
+        Transform car = Find("LoadingCar").transform;
+        Assert.Equal(4.6f, car.position.x, 3);
+        car.position = new Vector3(-3.95f, -3, 0);
+        Run("wait 0.06");
+        Assert.Equal(-3.85f, car.position.x, 3);
 
         clouds[0].transform.position = new Vector3(-15, 3, 0);
         Run("wait 0.04");
