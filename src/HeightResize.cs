@@ -9,18 +9,18 @@ public class HeightResize : MonoBehaviour
 
 	private void ResizeHeight()
 	{
-		SpriteRenderer component = GetComponent<SpriteRenderer>();
-		if (!(component == null))
+		SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
+		if (spriteRenderer != null)
 		{
 			// Resetting first leaves x and z at 1 after the resize.
-			base.transform.localScale = new Vector3(1f, 1f, 1f);
-			float y = component.sprite.bounds.size.y;
-			float num = Camera.main.orthographicSize * 2f;
-			Vector3 localScale = base.transform.localScale;
+			transform.localScale = new Vector3(1f, 1f, 1f);
+			float y = spriteRenderer.sprite.bounds.size.y;
+			float viewHeight = Camera.main.orthographicSize * 2f;
+			Vector3 localScale = transform.localScale;
 			// For example, orthographicSize 5 gives a view 10 units tall. A 2.5-unit sprite then
 			// gets y scale 4.
-			localScale.y = num / y;
-			base.transform.localScale = localScale;
+			localScale.y = viewHeight / y;
+			transform.localScale = localScale;
 		}
 	}
 }

@@ -17,22 +17,20 @@ public class SpriteResizer : MonoBehaviour
 	/// </summary>
 	private void Resize()
 	{
-		SpriteRenderer component = GetComponent<SpriteRenderer>();
-		if (!(component == null))
+		SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
+		if (spriteRenderer != null)
 		{
-			base.transform.localScale = new Vector3(1f, 1f, 1f);
-			float x = component.sprite.bounds.size.x;
-			float y = component.sprite.bounds.size.y;
-			float num = Camera.main.orthographicSize * 2f;
+			transform.localScale = new Vector3(1f, 1f, 1f);
+			float x = spriteRenderer.sprite.bounds.size.x;
+			float y = spriteRenderer.sprite.bounds.size.y;
+			float viewHeight = Camera.main.orthographicSize * 2f;
 			// The view width follows the screen aspect. Size 5 on a 1920x1080 screen gives 10 /
 			// 1080 * 1920 ≈ 17.78 units.
-			float num2 = num / (float)Screen.height * (float)Screen.width;
-			Vector3 localScale = base.transform.localScale;
-			localScale.x = num2 / x;
-			base.transform.localScale = localScale;
-			Vector3 localScale2 = base.transform.localScale;
-			localScale2.y = num / y;
-			base.transform.localScale = localScale2;
+			float viewWidth = viewHeight / Screen.height * Screen.width;
+			Vector3 localScale = transform.localScale;
+			localScale.x = viewWidth / x;
+			localScale.y = viewHeight / y;
+			transform.localScale = localScale;
 		}
 	}
 }
