@@ -61,29 +61,27 @@ public class FollowTargetCamera : MonoBehaviour
 		{
 			return;
 		}
-		float y = target.eulerAngles.y;
-		float x = target.eulerAngles.x;
-		float num = target.position.y + height;
-		float current = base.transform.eulerAngles.y;
-		float x2 = base.transform.eulerAngles.x;
-		float current2 = base.transform.position.y;
+		float wantedRotationAngle = target.eulerAngles.y;
+		float wantedHeight = target.position.y + height;
+		float currentRotationAngle = transform.eulerAngles.y;
+		float currentHeight = transform.position.y;
 		// Inside FixedUpdate, deltaTime is the fixed step. Damping 3 with a 0.02 step covers 6% of
 		// the remaining angle per step. The lerp clamps, so damping * step ≥ 1 snaps straight to
 		// the target.
-		current = Mathf.LerpAngle(current, y, rotationDamping * Time.deltaTime);
-		current2 = Mathf.Lerp(current2, num, heightDamping * Time.deltaTime);
-		Quaternion quaternion = Quaternion.Euler(0f, current, 0f);
+		currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+		currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
+		Quaternion currentRotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
 		// This is the backward direction from the eased yaw. Only yaw is followed; the target's
 		// pitch is not.
-		Vector3 vector = quaternion * -Vector3.forward;
+		Vector3 direction = currentRotation * -Vector3.forward;
 		// Pulls the camera in to the first hit so geometry does not block the view. With the
 		// default mask of 0 nothing is hit, so the full distance is used.
-		float num2 = AdjustLineOfSight(target.position + new Vector3(0f, height, 0f), vector);
-		base.transform.position = target.position + new Vector3(0f, height, 0f) + vector * num2;
+		float lineOfSightDistance = AdjustLineOfSight(target.position + new Vector3(0f, height, 0f), direction);
+		transform.position = target.position + new Vector3(0f, height, 0f) + direction * lineOfSightDistance;
 		// The height is overwritten by the eased value after placement, so the ray was cast at the
 		// pivot height, not at the camera's final height.
-		base.transform.position = new Vector3(base.transform.position.x, current2, base.transform.position.z);
-		base.transform.LookAt(target);
+		transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
+		transform.LookAt(target);
 		if (GlobalConstant.isHeliBoostOn)
 		{
 			cameraMotionBlur.enabled = true;
