@@ -42,10 +42,9 @@ public class EnemyFinder : MonoBehaviour
 
 	public void AddEnemiesToList()
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag("Enemy");
-		foreach (GameObject gameObject in array)
+		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
 		{
-			AddTarget(gameObject.transform);
+			AddTarget(enemy.transform);
 		}
 	}
 
@@ -59,13 +58,13 @@ public class EnemyFinder : MonoBehaviour
 	/// </summary>
 	public void DistanceToTarget()
 	{
-		Enemies.Sort((Transform t1, Transform t2) => Vector3.Distance(t1.transform.position, base.transform.position).CompareTo(Vector3.Distance(t2.transform.position, base.transform.position)));
+		Enemies.Sort((t1, t2) => Vector3.Distance(t1.position, transform.position).CompareTo(Vector3.Distance(t2.position, transform.position)));
 	}
 
 	public void TargetedEnemy()
 	{
 		// Drops destroyed transforms before sorting, since the sort reads each position.
-		Enemies = Enemies.Where((Transform d) => d != null).ToList();
+		Enemies = Enemies.Where(d => d != null).ToList();
 		DistanceToTarget();
 		if (Enemies.Count > 0)
 		{
@@ -94,27 +93,27 @@ public class EnemyFinder : MonoBehaviour
 		// Returns every collider in range. An object with several colliders can appear more than
 		// once.
 		cols = Physics.OverlapSphere(detectionPoint.transform.position, radius);
-		colListF = ((IEnumerable<Collider>)cols).ToList();
+		colListF = cols.ToList();
 		if (findObjectType == FindObjType.Human)
 		{
 			// Humans need both the AICharacterControl component and the Human tag.
-			Enemies = colListF.Where((Collider d) => d.GetComponent<AICharacterControl>() != null && d.GetComponent<AICharacterControl>().gameObject.tag == "Human").Select((Collider d) => d.transform).ToList();
+			Enemies = colListF.Where(d => d.GetComponent<AICharacterControl>() != null && d.GetComponent<AICharacterControl>().gameObject.tag == "Human").Select(d => d.transform).ToList();
 			TargetedEnemy();
 		}
 		if (findObjectType == FindObjType.Vehicle)
 		{
-			Enemies = colListF.Where((Collider d) => d.GetComponent<VehicleControl>() != null).Select((Collider d) => d.transform).ToList();
+			Enemies = colListF.Where(d => d.GetComponent<VehicleControl>() != null).Select(d => d.transform).ToList();
 			TargetedEnemy();
 		}
 		if (findObjectType == FindObjType.FlyObject)
 		{
-			Enemies = colListF.Where((Collider d) => d.GetComponent<BulletHitterController>() != null).Select((Collider d) => d.transform).ToList();
+			Enemies = colListF.Where(d => d.GetComponent<BulletHitterController>() != null).Select(d => d.transform).ToList();
 			TargetedEnemy();
 		}
 		if (findObjectType == FindObjType.StaticEnemy)
 		{
 			// Static enemies are matched by tag alone.
-			Enemies = colListF.Where((Collider d) => d.gameObject.tag == "staticEnemy").Select((Collider d) => d.transform).ToList();
+			Enemies = colListF.Where(d => d.gameObject.tag == "staticEnemy").Select(d => d.transform).ToList();
 			TargetedEnemy();
 		}
 	}
