@@ -13,10 +13,10 @@ public class CloudScript : MonoBehaviour
 	private void FixedUpdate()
 	{
 		GetComponent<Rigidbody2D>().velocity = new Vector3(velocityValue, 0f, 0f);
-		if (base.transform.localPosition.x <= -15f)
+		if (transform.localPosition.x <= -15f)
 		{
 			GameObject.Find("Env").GetComponent<EnvironmentScript>().CreateClouds();
-			Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 }

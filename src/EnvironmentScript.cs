@@ -6,11 +6,11 @@ public class EnvironmentScript : MonoBehaviour
 
 	private void Start()
 	{
-		int num = 0;
-		while (num < 6)
+		int cloudCount = 0;
+		while (cloudCount < 6)
 		{
 			CreateClouds();
-			num++;
+			cloudCount++;
 		}
 	}
 
@@ -18,8 +18,8 @@ public class EnvironmentScript : MonoBehaviour
 	{
 		// The integer Range excludes the upper bound, so this picks 0 to 5. The clouds array needs
 		// at least six entries.
-		int num = Random.Range(0, 6);
+		int index = Random.Range(0, 6);
 		Vector3 position = new Vector3(15f, Random.Range(2f, 4f), 0f);
-		Object.Instantiate(clouds[num], position, Quaternion.identity);
+		Instantiate(clouds[index], position, Quaternion.identity);
 	}
 }

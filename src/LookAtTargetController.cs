@@ -17,20 +17,20 @@ public class LookAtTargetController : MonoBehaviour
 	/// </summary>
 	private void LateUpdate()
 	{
-		if (!(Target != null))
+		if (Target == null)
 		{
 			return;
 		}
 		if (smooth)
 		{
-			Quaternion to = Quaternion.LookRotation(Target.position - base.transform.position);
+			Quaternion to = Quaternion.LookRotation(Target.position - transform.position);
 			// Damping 6 at 60 fps turns 10% of the remaining angle per frame. Time.deltaTime *
 			// damping ≥ 1 snaps fully.
-			base.transform.rotation = Quaternion.Slerp(base.transform.rotation, to, Time.deltaTime * damping);
+			transform.rotation = Quaternion.Slerp(transform.rotation, to, Time.deltaTime * damping);
 		}
 		else
 		{
-			base.transform.LookAt(Target);
+			transform.LookAt(Target);
 		}
 	}
 }
