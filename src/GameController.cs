@@ -57,7 +57,7 @@ public class GameController : MonoBehaviour {
             firstPoint.SetActive (true);
 			// currentLevel picks the spawn point, the meeting point and the car spawn; the arrays
 			// must cover every level.
-			GameObject player_ = Instantiate (player[Data.Instance.GetPlayer()], challageModeposition [GlobalConstant.currentLevel].transform.position, Quaternion.Euler (0, player_y, 0)) as GameObject;
+			GameObject player_ = Instantiate (player[Data.Instance.GetPlayer()], challageModeposition [GlobalConstant.currentLevel].transform.position, Quaternion.Euler (0, player_y, 0));
 
             mettingPoint [GlobalConstant.currentLevel].SetActive (true);
 			player_.GetComponent<ArrowManager>().target = mettingPoint[GlobalConstant.currentLevel].GetComponent<Transform>();
@@ -99,7 +99,7 @@ public class GameController : MonoBehaviour {
         }
         
       // CullingObject reads CompleteScene after three seconds, so it must be set in Start.
-      CompleteScene=  Instantiate(Enviornment,envPos.transform.position,envPos.transform.rotation) as GameObject;
+      CompleteScene=  Instantiate(Enviornment,envPos.transform.position,envPos.transform.rotation);
 
         camera.SetActive(true);
         weaponIcone.SetActive(true);
